@@ -1,5 +1,4 @@
-// Stand-in for the phone itself: starts the app as the phone does, passes on taps, Back and launch URIs,
-// and prints the current page's URI and what its TextBlocks show.
+// Stand-in for the phone itself: starts the app, passes on taps, Back and launch URIs, and prints the page.
 using System;
 using System.Linq;
 using System.Windows;
@@ -21,7 +20,7 @@ public class Phone
         while (phone.Running && (line = Console.ReadLine()) != null)
             phone.Do(line);
         if (phone.Running)
-            phone.Close();
+            phone.Do("close");
     }
 
     public void Start(string uri)
@@ -41,29 +40,21 @@ public class Phone
         Run(() =>
         {
             var page = (PhoneApplicationPage)App.RootFrame.Content;
-            if (words[0] == "tap")
-            {
-                var button = page.FindName(words[1]) as Button;
-                if (button != null)
-                    button.Tap();
-                else if (page.ApplicationBar != null)
-                    foreach (ApplicationBarMenuItem item in page.ApplicationBar.MenuItems.Cast<ApplicationBarMenuItem>().Where(i => i.Text == words[1]).ToList())
-                        item.Tap();
-            }
+            if (words[0] == "tap" && page.FindName(words[1]) is Button)
+                ((Button)page.FindName(words[1])).Tap();
+            else if (words[0] == "tap" && page.ApplicationBar != null)
+                page.ApplicationBar.MenuItems.Cast<ApplicationBarMenuItem>().Where(i => i.Text == words[1]).ToList().ForEach(i => i.Tap());
             else if (words[0] == "back" && App.RootFrame.CanGoBack)
                 App.RootFrame.GoBack();
-            else if (words[0] == "back")
-                Close();
+            else if (words[0] == "back" || words[0] == "close")
+            {
+                PhoneApplicationService.Current.Close();
+                Running = false;
+                Console.WriteLine("app closed");
+            }
             else if (words[0] == "open")
                 App.RootFrame.Navigate(new Uri(words[1], UriKind.Relative));
         });
-    }
-
-    public void Close()
-    {
-        PhoneApplicationService.Current.Close();
-        Running = false;
-        Console.WriteLine("app closed");
     }
 
     private void Run(Action action)
@@ -72,11 +63,14 @@ public class Phone
         {
             action();
             if (Running)
-                Console.WriteLine(App.RootFrame.CurrentSource + ": " + string.Join(" | ", ((FrameworkElement)App.RootFrame.Content).Parts.OfType<TextBlock>().Select(t => t.Text)));
+            {
+                var page = (PhoneApplicationPage)App.RootFrame.Content;
+                Console.WriteLine(page.Source + ": " + string.Join(" | ", page.Parts.OfType<TextBlock>().Select(t => t.Text)));
+            }
         }
         catch (Exception e)
         {
-            if (Application.Current.OnUnhandledException(e))
+            if (Application.Current.OnUnhandledException())
                 return;
             Running = false;
             Console.WriteLine("app ended: " + e.Message);

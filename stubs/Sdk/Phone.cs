@@ -1,5 +1,4 @@
-// Stand-in for the Windows Phone SDK's Microsoft.Phone: pages, the frame, the lifetime service, tiles, the
-// application bar and the launchers; what the phone shows outside the page is printed on the console.
+// Stand-in for the phone SDK's Microsoft.Phone; what the phone shows outside the page is printed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,12 +16,10 @@ namespace Microsoft.Phone.Controls
         internal Uri Source;
 
         public Shell.ApplicationBar ApplicationBar { get; set; }
-        public NavigationService NavigationService { get; internal set; }
+        public PhoneApplicationFrame NavigationService { get; internal set; }
         public NavigationContext NavigationContext { get; internal set; }
 
-        protected internal virtual void OnNavigatedTo(NavigationEventArgs e)
-        {
-        }
+        protected internal virtual void OnNavigatedTo(NavigationEventArgs e) { }
     }
 
     public class PhoneApplicationFrame : ContentControl
@@ -37,11 +34,6 @@ namespace Microsoft.Phone.Controls
             get { return backStack.Count > 0; }
         }
 
-        public Uri CurrentSource
-        {
-            get { return ((PhoneApplicationPage)Content).Source; }
-        }
-
         public bool Navigate(Uri source)
         {
             string[] parts = source.OriginalString.Split('?');
@@ -49,7 +41,7 @@ namespace Microsoft.Phone.Controls
             XElement xaml = Xaml.Open(app, parts[0].TrimStart('/'));
             if (xaml == null)
             {
-                var failed = new NavigationFailedEventArgs { Uri = source, Exception = new InvalidOperationException("No XAML was found at the location '" + parts[0] + "'.") };
+                var failed = new NavigationFailedEventArgs { Exception = new InvalidOperationException("No XAML was found at the location '" + parts[0] + "'.") };
                 if (NavigationFailed != null)
                     NavigationFailed(this, failed);
                 if (!failed.Handled)
@@ -58,7 +50,7 @@ namespace Microsoft.Phone.Controls
             }
             var page = (PhoneApplicationPage)Activator.CreateInstance(app.GetType(xaml.Attribute(Xaml.X + "Class").Value));
             page.Source = source;
-            page.NavigationService = new NavigationService { Frame = this };
+            page.NavigationService = this;
             page.NavigationContext = new NavigationContext
             {
                 QueryString = (parts.Length > 1 ? parts[1].Split('&') : new string[0]).Select(p => p.Split(new[] { '=' }, 2))
@@ -78,7 +70,7 @@ namespace Microsoft.Phone.Controls
         private void Show(PhoneApplicationPage page, NavigationMode mode)
         {
             Content = page;
-            var e = new NavigationEventArgs { Content = page, Uri = page.Source, NavigationMode = mode };
+            var e = new NavigationEventArgs { Uri = page.Source, NavigationMode = mode };
             if (Navigated != null)
                 Navigated(this, e);
             page.OnNavigatedTo(e);
@@ -88,27 +80,15 @@ namespace Microsoft.Phone.Controls
 
 namespace Microsoft.Phone.Shell
 {
-    public enum IdleDetectionMode
-    {
-        Enabled,
-        Disabled
-    }
+    public enum IdleDetectionMode { Enabled, Disabled }
 
-    public class LaunchingEventArgs : EventArgs
-    {
-    }
+    public class LaunchingEventArgs : EventArgs { }
 
-    public class ActivatedEventArgs : EventArgs
-    {
-    }
+    public class ActivatedEventArgs : EventArgs { }
 
-    public class DeactivatedEventArgs : EventArgs
-    {
-    }
+    public class DeactivatedEventArgs : EventArgs { }
 
-    public class ClosingEventArgs : EventArgs
-    {
-    }
+    public class ClosingEventArgs : EventArgs { }
 
     public class PhoneApplicationService
     {
@@ -137,9 +117,7 @@ namespace Microsoft.Phone.Shell
         }
     }
 
-    public abstract class ShellTileData
-    {
-    }
+    public abstract class ShellTileData { }
 
     public class StandardTileData : ShellTileData
     {
@@ -153,24 +131,24 @@ namespace Microsoft.Phone.Shell
 
         public static IEnumerable<ShellTile> ActiveTiles
         {
-            get { return tiles.ToList(); }
+            get { return tiles; }
         }
 
         public Uri NavigationUri { get; private set; }
 
         public static void Create(Uri navigationUri, ShellTileData initialData)
         {
-            if (tiles.Any(t => t.NavigationUri.ToString() == navigationUri.ToString()))
+            if (tiles.Any(t => t.NavigationUri == navigationUri))
                 throw new InvalidOperationException("A tile with this navigation URI is already pinned.");
             var data = (StandardTileData)initialData;
             tiles.Add(new ShellTile { NavigationUri = navigationUri });
-            Console.WriteLine("[Start] pinned tile " + data.Title + ", background " + data.BackgroundImage + ", opens " + navigationUri);
+            Console.WriteLine("[Start] pinned " + data.Title + ", background " + data.BackgroundImage + ", opens " + navigationUri);
         }
 
         public void Delete()
         {
             tiles.Remove(this);
-            Console.WriteLine("[Start] removed tile " + NavigationUri);
+            Console.WriteLine("[Start] removed " + NavigationUri);
         }
     }
 

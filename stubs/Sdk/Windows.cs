@@ -1,5 +1,4 @@
-// Stand-in for the phone's Silverlight runtime (System.Windows and below): the members the app and its XAML call.
-// The timer ticks only between pieces of UI work, as on the phone; the app's work never yields, so here it never ticks.
+// Stand-in for the phone's Silverlight runtime: the members the app and its XAML call.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,12 +11,11 @@ namespace System.Windows
         public Application()
         {
             Current = this;
-            Host = new SilverlightHost();
             ApplicationLifetimeObjects = new List<object>();
         }
 
         public static Application Current { get; private set; }
-        public SilverlightHost Host { get; private set; }
+        public readonly SilverlightHost Host = new SilverlightHost();
         public IList ApplicationLifetimeObjects { get; private set; }
         public UIElement RootVisual { get; set; }
         public event EventHandler<ApplicationUnhandledExceptionEventArgs> UnhandledException;
@@ -27,9 +25,9 @@ namespace System.Windows
             Xaml.Load(component, resourceLocator);
         }
 
-        internal bool OnUnhandledException(Exception exception)
+        internal bool OnUnhandledException()
         {
-            var e = new ApplicationUnhandledExceptionEventArgs { ExceptionObject = exception };
+            var e = new ApplicationUnhandledExceptionEventArgs();
             if (UnhandledException != null)
                 UnhandledException(this, e);
             return e.Handled;
@@ -38,13 +36,10 @@ namespace System.Windows
 
     public class ApplicationUnhandledExceptionEventArgs : EventArgs
     {
-        public Exception ExceptionObject { get; internal set; }
         public bool Handled { get; set; }
     }
 
-    public class PropertyMetadata
-    {
-    }
+    public class PropertyMetadata { }
 
     public class DependencyProperty
     {
@@ -71,9 +66,7 @@ namespace System.Windows
         }
     }
 
-    public class UIElement : DependencyObject
-    {
-    }
+    public class UIElement : DependencyObject { }
 
     public class FrameworkElement : UIElement
     {
@@ -87,23 +80,15 @@ namespace System.Windows
         }
     }
 
-    public class RoutedEventArgs : EventArgs
-    {
-    }
+    public class RoutedEventArgs : EventArgs { }
 
     public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
 
-    public enum MessageBoxResult
-    {
-        OK = 1
-    }
-
     public static class MessageBox
     {
-        public static MessageBoxResult Show(string messageBoxText)
+        public static void Show(string messageBoxText)
         {
             Console.WriteLine("[MessageBox] " + messageBoxText);
-            return MessageBoxResult.OK;
         }
     }
 }
@@ -112,12 +97,7 @@ namespace System.Windows.Interop
 {
     public class SilverlightHost
     {
-        public SilverlightHost()
-        {
-            Settings = new Settings();
-        }
-
-        public Settings Settings { get; private set; }
+        public readonly Settings Settings = new Settings();
     }
 
     public class Settings
@@ -162,41 +142,23 @@ namespace System.Windows.Controls
 
 namespace System.Windows.Media
 {
-    public abstract class ImageSource : DependencyObject
-    {
-    }
+    public abstract class ImageSource : DependencyObject { }
 }
 
 namespace System.Windows.Navigation
 {
-    public enum NavigationMode
-    {
-        New,
-        Back
-    }
+    public enum NavigationMode { New, Back }
 
     public class NavigationEventArgs : EventArgs
     {
-        public object Content { get; internal set; }
         public Uri Uri { get; internal set; }
         public NavigationMode NavigationMode { get; internal set; }
     }
 
     public class NavigationFailedEventArgs : EventArgs
     {
-        public Uri Uri { get; internal set; }
         public Exception Exception { get; internal set; }
         public bool Handled { get; set; }
-    }
-
-    public sealed class NavigationService
-    {
-        internal Microsoft.Phone.Controls.PhoneApplicationFrame Frame;
-
-        public void GoBack()
-        {
-            Frame.GoBack();
-        }
     }
 
     public sealed class NavigationContext
@@ -211,14 +173,8 @@ namespace System.Windows.Threading
     {
         public TimeSpan Interval { get; set; }
         public event EventHandler Tick { add { } remove { } }
-
-        public void Start()
-        {
-        }
-
-        public void Stop()
-        {
-        }
+        public void Start() { }
+        public void Stop() { }
     }
 }
 

@@ -1,5 +1,4 @@
-// Stand-in for Silverlight's XAML reader: creates the elements it has types for, sets the attributes it can,
-// subscribes the named handlers and keeps the parts for FindName; styles, templates and markup extensions pass over.
+// Stand-in for Silverlight's XAML reader: what it has no type or value for passes over.
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,4 +1,4 @@
-// Stand-in for XNA's media player on the phone: it checks and prints what it is asked to do, and plays no sound.
+// Stand-in for XNA's media player: it prints what it plays, and plays no sound.
 using System;
 using System.IO;
 
