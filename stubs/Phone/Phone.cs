@@ -40,8 +40,9 @@ public class Phone
         Run(() =>
         {
             var page = (PhoneApplicationPage)App.RootFrame.Content;
-            if (words[0] == "tap" && page.FindName(words[1]) is Button)
-                ((Button)page.FindName(words[1])).Tap();
+            var button = words[0] == "tap" ? page.FindName(words[1]) as Button : null;
+            if (button != null)
+                button.Tap();
             else if (words[0] == "tap" && page.ApplicationBar != null)
                 page.ApplicationBar.MenuItems.Cast<ApplicationBarMenuItem>().Where(i => i.Text == words[1]).ToList().ForEach(i => i.Tap());
             else if (words[0] == "back" && App.RootFrame.CanGoBack)
