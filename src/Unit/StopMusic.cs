@@ -49,13 +49,19 @@ namespace PhoneMusicKiller.Unit
         /// </summary>
         internal void Stop()
         {
-            // The timer must be running before any MediaPlayer call, and it is stopped again only
-            // after both stop passes.
+            // The timer must be running before any MediaPlayer call, and it is stopped again after
+            // both stop passes, or when one of them throws.
             StartTimer();
-            StopTheMusic();
-            // The stop sequence runs twice in a row.
-            StopTheMusic();
-            StopTimer();
+            try
+            {
+                StopTheMusic();
+                // The stop sequence runs twice in a row.
+                StopTheMusic();
+            }
+            finally
+            {
+                StopTimer();
+            }
         }
 
         /// <summary>
