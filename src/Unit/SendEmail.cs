@@ -11,18 +11,18 @@ namespace PhoneMusicKiller.Unit
         /// <summary>
         /// 如果验证邮箱成功，发送该邮件。
         /// </summary>
-        /// <param name="EmailAddrss">邮箱地址</param>
+        /// <param name="EmailAddress">邮箱地址</param>
         /// <param name="EmailSubject">邮件主题</param>
         /// <param name="EmailContent">邮件内容</param>
         /// <returns></returns>
-        public bool SendEmailFrom(string EmailAddrss, string EmailSubject, string EmailContent)
+        public bool SendEmailFrom(string EmailAddress, string EmailSubject, string EmailContent)
         {
             // The compose task is only shown when the address passes the check; otherwise nothing
             // is displayed and the caller gets false.
             EmailComposeTask emailComposeTask = new EmailComposeTask();
-            if (CheckEmail(EmailAddrss))
+            if (CheckEmail(EmailAddress))
             {
-                emailComposeTask.To = EmailAddrss;
+                emailComposeTask.To = EmailAddress;
                 emailComposeTask.Subject = EmailSubject;
                 emailComposeTask.Body = EmailContent;
                 emailComposeTask.Show();
@@ -44,8 +44,7 @@ namespace PhoneMusicKiller.Unit
             RegexOptions options = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace;
             Regex re = new Regex(strRegex, options);
             // A null address makes IsMatch throw rather than return false.
-            string strSutr = EmailAddress;
-            if (re.IsMatch(strSutr))
+            if (re.IsMatch(EmailAddress))
             {
                 return (true);
             }
